@@ -11,6 +11,7 @@ namespace Example
             Trace.Listeners.Add(new ConsoleTraceListener());
             DebugHelper.WriteLine(VersionHelper.GetVersion());
             DebugHelper.WriteLine("Braces without arguments stay as they are: {0}");
+            DebugHelper.WriteLine("show fps: {0}", RegistryHelper.IsShowFps());
         }
     }
 }
