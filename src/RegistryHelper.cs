@@ -29,8 +29,7 @@ namespace Common
                     // starts hidden.
                     if (!file.FileExists(filePath))
                     {
-                        IsolatedStorageFileStream stream = file.CreateFile(filePath);
-                        stream.Close();
+                        file.CreateFile(filePath).Close();
 
                         using (StreamWriter sw = new StreamWriter(file.OpenFile(filePath, FileMode.Open, FileAccess.Write)))
                         {
@@ -67,10 +66,9 @@ namespace Common
         {
             if (registry.ContainsKey("show_fps"))
             {
-                var str = registry["show_fps"];
                 // Only "yes", in any letter case, turns the counter on; anything else or no entry
                 // means off.
-                if (String.Compare(str, "yes", StringComparison.OrdinalIgnoreCase) == 0)
+                if (String.Compare(registry["show_fps"], "yes", StringComparison.OrdinalIgnoreCase) == 0)
                     return true;
             }
             return false;
